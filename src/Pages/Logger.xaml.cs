@@ -264,9 +264,11 @@ namespace MDLogger.Pages
             }
             catch (Exception ex)
             {
-                // On an exception a message box is shown and the timer keeps running, so the next
-                // tick tries the reads again.
+                // The timer pauses while the message box is open, so ticks don't nest and open
+                // more boxes, and runs again after it closes, so the next tick tries the reads again.
+                timerReadings.Stop();
                 MessageBox.Show(ex.ToString());
+                timerReadings.Start();
             }
 
         }

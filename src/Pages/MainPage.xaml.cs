@@ -188,10 +188,15 @@ namespace MDLogger.Pages
                     MessageBox.Show("Please set IP & indicator number!!");
                 else
             {
-                // Convert.ToUInt16 throws on non-numeric text or values outside 0 to 65535, for
-                // example 70000, and nothing here catches it.
+                // Text that is not a number from 0 to 65535, for example 70000, gets a message
+                // instead of a read.
                 if (isConnected)
-                txtGet.Text = PLCcl.PerformRead(Convert.ToUInt16(txtRegistrNumber.Text), (OperandTypes)cmbRegistrType.SelectedItem);
+                {
+                    if (ushort.TryParse(txtRegistrNumber.Text, out ushort number))
+                        txtGet.Text = PLCcl.PerformRead(number, (OperandTypes)cmbRegistrType.SelectedItem);
+                    else
+                        MessageBox.Show("Please set an indicator number from 0 to 65535");
+                }
                 else
                     MessageBox.Show("Please connect");
             }
@@ -208,7 +213,12 @@ namespace MDLogger.Pages
                 // The value is sent as raw text; any conversion to the register's type happens
                 // inside PerformWrite.
                 if (isConnected)
-                    PLCcl.PerformWrite(Convert.ToUInt16(txtRegistrNumber.Text), (OperandTypes)cmbRegistrType.SelectedItem, txtSet.Text);
+                {
+                    if (ushort.TryParse(txtRegistrNumber.Text, out ushort number))
+                        PLCcl.PerformWrite(number, (OperandTypes)cmbRegistrType.SelectedItem, txtSet.Text);
+                    else
+                        MessageBox.Show("Please set an indicator number from 0 to 65535");
+                }
                 else
                     MessageBox.Show("Please connect");
             }
@@ -237,7 +247,7 @@ namespace MDLogger.Pages
                 {
                 }
             }
-            
+            folderBrowserDialog1.Dispose();
         }
     }
 
