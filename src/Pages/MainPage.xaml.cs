@@ -33,9 +33,9 @@ namespace MDLogger.Pages
             cmbRegistrType.Items.Clear();
             // Only three operand types are offered, and the combo holds the enum values themselves
             // so the get and set handlers can cast SelectedItem straight back to OperandTypes.
-            cmbRegistrType.Items.Add((OperandTypes)2);            
-            cmbRegistrType.Items.Add((OperandTypes)0);
-            cmbRegistrType.Items.Add((OperandTypes)6);
+            cmbRegistrType.Items.Add(OperandTypes.IntInputRegReadWrite);            
+            cmbRegistrType.Items.Add(OperandTypes.BitRegisterRead);
+            cmbRegistrType.Items.Add(OperandTypes.Float10ReadWrite);
             ShowPictureSystem();
             
         }
@@ -119,10 +119,10 @@ namespace MDLogger.Pages
       
         private void btnGetID_Click(object sender, RoutedEventArgs e)
         {
-            // Register 70 is always read with operand type 2 as the unit ID, regardless of the
-            // combo selection.
+            // Register 70 is always read with IntInputRegReadWrite as the unit ID, regardless of
+            // the combo selection.
             if (isConnected)
-                txtID.Text = PLCcl.PerformRead(70, (OperandTypes)2);
+                txtID.Text = PLCcl.PerformRead(70, OperandTypes.IntInputRegReadWrite);
             else MessageBox.Show("Please connect");
         }
 
