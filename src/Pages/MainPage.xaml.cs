@@ -230,7 +230,7 @@ namespace MDLogger.Pages
             // The dialog always starts at the C drive root, ignoring any path already in the text
             // box.
             folderBrowserDialog1.SelectedPath = @"C:\";
-            if (folderBrowserDialog1.ShowDialog().ToString() == "OK")
+            if (folderBrowserDialog1.ShowDialog() == DialogResult.OK)
             {
                 try
                 {
